@@ -5,6 +5,7 @@ using System.Management;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Security.Policy;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
@@ -111,6 +112,12 @@ namespace ObsaTra
                 return;
             }
 
+            // The task extracts what the main window's Extract group shows, with its pattern;
+            // phone numbers take the length range the AddUrls dialog starts with.
+            var main = (MainWindow)Application.Current.MainWindow;
+            var pattern = MainWindow.CurrentExtractCommand == "Data" ? main.TxtRegExPatternCustom.Text : main.TxtRegExPattern.Text;
+            var regex = new Regex(pattern, RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant, TimeSpan.FromMilliseconds(15000));
+
             // Name takes the counter before the increment and TaskId takes it after: with taskCtr
             // 3, Name is "Task 3" and TaskId is 4.
             var search = new ExtractionTask
@@ -129,7 +136,15 @@ namespace ObsaTra
                 Type = "Assets/web/keywords.png",
                 ScanOnlyUrls = false,
                 ScanDomainUrls = false,
-                ExtractKeyword = true
+                ExtractKeyword = true,
+                Email = MainWindow.CurrentExtractCommand == "Email",
+                Phone = MainWindow.CurrentExtractCommand == "Phone",
+                Custom = MainWindow.CurrentExtractCommand == "Data",
+                EmailRegex = regex,
+                PhoneRegex = regex,
+                CustomRegex = regex,
+                MinChar = 7,
+                MaxChar = 15
             };
             search.TaskId = MainWindow.taskCtr;
             MainWindow.EmailAccounts.Add(search);
@@ -160,6 +175,10 @@ namespace ObsaTra
 
         private void btnAddToList_Click(object sender, RoutedEventArgs e)
         {
+            var words = lstKeywords.Text.Split(new[] { Environment.NewLine, "\n", "," },
+                StringSplitOptions.RemoveEmptyEntries);
+            lstKeywordList.ItemsSource = words;
+            lblFileListCount.Content = words.Length.ToString();
         }
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)

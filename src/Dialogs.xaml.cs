@@ -508,6 +508,7 @@ namespace ObsaTra
             else
             {
                 mainGrid.ColumnDefinitions[2].Width = new GridLength(350);
+                CollectionViewSource.GetDefaultView(err_logs).Refresh();
                 lblShowLog.Text = "Hide Log »";
             }
         }

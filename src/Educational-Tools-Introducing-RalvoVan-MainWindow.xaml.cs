@@ -6,7 +6,6 @@
 #pragma warning disable CS0618
 #pragma warning disable SYSLIB0014
 #pragma warning disable SYSLIB0011
-using Microsoft.WindowsAPICodePack.Shell; 
 using Microsoft.Win32;
 using ObsaTra.Models;
 using System;
@@ -43,13 +42,14 @@ namespace ObsaTra
                     // Cleared per keyword, so MaxSearch caps the URLs listed for each keyword, not
                     // for the whole task.
                     ExtractedUrlsKeyword.Clear();
-                    // Keyword results are fetched at level 0, then their links are followed one
-                    // level down at level 1.
+                    // Keyword results are fetched at level 0, then their links are followed at
+                    // level 1 and on down to the task's scan level.
                     if (stopProcess) break; level = 0;
                     // Picks the entries whose QueryKeyword equals this line exactly (ordinal,
                     // case-sensitive).
                     await AccessTheSenderAsync(ct, et, SearchListCollection.Where(ks => ks.QueryKeyword == k).ToList());
                     level = 1; await AccessTheSenderAsyncNext(ct, et, SearchListCollection.Where(ks => ks.QueryKeyword == k).ToList(), 1);
+                    await FetchThroughURLsAllUrlsLevel(new SearchList { QueryKeyword = k }, et, ct);
                     await Task.Run(async () =>
                     {
                         while (shownotify)
@@ -201,7 +201,7 @@ namespace ObsaTra
         }
         private async Task SendAndUpdateAsyncQueryUrls(SearchList ks, ExtractionTask et, PauseOrCancelToken ct)
         {
-            SearchList ksn = await FetchThroughKeywordsQueryUrls(ks, et, ct);
+            await ExtractThroughURLsHelper(et, ct, ks);
             // Pause and cancel are checked after each page completes, so a pause takes effect
             // between pages, not in the middle of a request.
             await ct.PauseIfRequested();
@@ -209,14 +209,17 @@ namespace ObsaTra
         }
         private async Task SendAndUpdateAsyncNextUrls(SearchList ks, ExtractionTask et, PauseOrCancelToken ct, int depth)
         {
-            await FetchThroughKeywordsAllUrlsLevel(ks, et, ct, depth);
+            // The links the fetched pages hold become the links of the next level.
+            List<string> ks_links = new List<string>();
+            await FetchThroughKeywordsAllUrlsLevel(ks, et, ct, ks_links);
+            ks.CurrentLinks = ks_links;
             await ct.PauseIfRequested();
             ct.CancelIfRequested();
         }
         /// <summary>
         /// Adds one finished URL and its leads to the lists and refreshes counts and progress. It
-        /// writes to controls, so it must run on the UI thread; the caller in this file reaches it
-        /// through Dispatcher.Invoke. It returns early while pausing or cancelling, or once the
+        /// writes to controls, so it must run on the UI thread; its callers reach it through
+        /// Dispatcher.Invoke. It returns early while pausing or cancelling, or once the
         /// keyword cap is met.
         /// </summary>
         private async Task UpdateListNext(List<MainContentList> kst, ExtractionTask et, string url, PauseOrCancelToken ct)

@@ -50,7 +50,7 @@ namespace ObsaTra
         /// <summary> crawler settings - root to specified level </summary>
         private double ScanDepth = 3;
         /// <summary> crawler settings - urls from same domain as start url </summary>
-        private bool ScanDomainUrls = true;
+        private bool ExtractOnlySameDomain = true;
 
         /// <summary> keep default icon after extraction is complete </summary>
         private string _imgSource = "/Assets/default/mail.png";
@@ -61,7 +61,7 @@ namespace ObsaTra
 
         /// <summary> crawler url keyword options </summary>
         private bool ExtractKeyword = true;
-        private string ExtractCommand = "Email";
+        private string ExtractCommand { get { return CurrentExtractCommand; } set { CurrentExtractCommand = value; } }
 
         /// <summary> clean list before start of a process STR system use </summary>
         private bool Clear_List = true;

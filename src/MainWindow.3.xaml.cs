@@ -17,7 +17,6 @@ using System.Windows.Controls.Ribbon;
 using ObsaTra.Models;
 using System.Runtime.CompilerServices;
 using ObsaTra.Properties;
-using ObsaTra.UserDefinedControl;
 using System.IO.Packaging;
 using Point = System.Windows.Point;
 

@@ -132,7 +132,7 @@ namespace ObsaTra
             ct.CancelIfRequested();
 
             SearchList klTemp = await ExtractUrls(k.QueryUrl , et, ct, level);
-            if (klTemp.CurrentLinks == null || string.IsNullOrEmpty(k.CurrentContent)) { return; }
+            if (klTemp == null || klTemp.CurrentLinks == null || string.IsNullOrEmpty(klTemp.CurrentContent)) { return; }
 
             await Dispatcher.Invoke(async () =>
             {

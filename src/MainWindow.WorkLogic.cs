@@ -603,13 +603,14 @@ namespace ObsaTra
             RegExUrl = new Regex(RegExPatternUrl, RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant, TimeSpan.FromMilliseconds(15000));
             RegExUrlWeb = new Regex(hrefPattern, RegexOptions.IgnoreCase, TimeSpan.FromSeconds(TimeOutSpan));
             UrlList.Clear();
+            SearchListCollection.Clear();
             level = 0;
             stopProcess = false;
             ScanPage = Convert.ToInt32(txtScanPage.Value);
             ScanDepth = txtScanDepth.Value;
             // These casts throw if a checkbox is left in the indeterminate state.
             ScanOnlyUrls = (bool)ChkScanOnlyUrls.IsChecked;
-            ScanDomainUrls = (bool)ChkScanDomain.IsChecked;
+            ExtractOnlySameDomain = (bool)ChkScanDomain.IsChecked;
             SaveAllColumns = (bool)ChkSaveOnlyItems.IsChecked;
         }
 
@@ -617,7 +618,7 @@ namespace ObsaTra
         {
             List<SearchList> SearchCollection = new List<SearchList>();
             if (se == null) { return SearchCollection; }
-            foreach (SE equery in se.SearchEngines.SE)
+            foreach (SE equery in se.SearchEngines.SE.Where(s => lstSeView.Any(v => v.IsChecked && v.Name == s.id)))
             {
                 SeList.Add(equery.id);
                 foreach (string keyword in keywords)
@@ -670,7 +671,6 @@ namespace ObsaTra
                 return;
             }
             ExtractKeyword = (bool)OptKeywords.IsChecked;
-            ExtractCommand = CurrentExtractCommand;
             Clear_List = true;
             if (EmailList.Count > 0)
             {
@@ -731,6 +731,8 @@ namespace ObsaTra
             if (et.Description.Contains("Keywords"))
             {
                 List<SearchList> SearchListCollection = GenerateInitialUrls(lines, et);
+                // The deeper levels of each keyword (FetchThroughURLsAllUrlsLevel) read them there.
+                this.SearchListCollection.AddRange(SearchListCollection);
 
                 foreach (SearchList ForBase in SearchListCollection)
                 {
@@ -781,6 +783,8 @@ namespace ObsaTra
                         QueryKeyword = url
                     };
                     SearchListCollection.Add(s);
+                    // Start pages are marked visited too, so links back to them are not fetched again.
+                    ExtractedUrls.Add(url);
                 }
 
                 await Task.Run((Func<Task>)(async () =>

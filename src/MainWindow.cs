@@ -61,6 +61,6 @@ namespace ObsaTra
         /// <summary> Request progress bar to be displayed</summary>
         internal static bool OpenProDialog = false;
 
-        internal static List<ErrorLog> err_logs = new List<ErrorLog>() { };
+        public static List<ErrorLog> err_logs = new List<ErrorLog>() { };
     }
 }

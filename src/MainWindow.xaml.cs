@@ -22,6 +22,7 @@ using System.Windows.Threading;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using System.ComponentModel;
 using ObsaTra.Properties;
+using MoreLinq;
 
 namespace ObsaTra
 {
@@ -590,7 +591,7 @@ namespace ObsaTra
                             return;
                         }
 
-                        this.UrlList.AddRange(urllistd);
+                        UrlList.AddRange(urllistd.Select(m => new UrlDetail { UrlFull = m }));
                         if (ChkFilteredData.IsChecked == true)
                         {
                             // Loops over a copy so that removing from emailListz does not break
@@ -619,7 +620,7 @@ namespace ObsaTra
                     else if (!ScanOnlyUrls)
                     {
                         var urllistd = this.RegExUrl.Matches(urlrawlist).Cast<Match>().Select(m => string.Format("{0}", m.Value)).Where(m => Regex.IsMatch(m, @"(https?://)", RegexOptions.IgnoreCase)).Distinct().Select(m => m.TrimEnd('/')).Select(m => m.TrimEnd('\\')).ToList().DistinctBy(m => m.WebsiteName()).ToList();
-                        this.UrlList.AddRange(urllistd);
+                        UrlList.AddRange(urllistd.Select(m => new UrlDetail { UrlFull = m }));
                         StartCrawling();
 
                         // URLs are auto-saved only when ErrorState is 0.
