@@ -1,0 +1,53 @@
+// Stand-in for the LINQtoCSV library, which no package registry here serves: only the members ObsaTra calls.
+// The writing itself is done by CsvHelper.
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using CsvHelper;
+using CsvHelper.Configuration;
+
+namespace LINQtoCSV
+{
+    /// <summary>Options for <see cref="CsvContext.Write{T}"/>.</summary>
+    public class CsvFileDescription
+    {
+        /// <summary>Character between two fields; a comma unless set.</summary>
+        public char SeparatorChar { get; set; } = ',';
+
+        /// <summary>Whether the first row holds the column names; true unless set.</summary>
+        public bool FirstLineHasColumnNames { get; set; } = true;
+    }
+
+    public class CsvContext
+    {
+        /// <summary>
+        /// Writes <paramref name="values"/> to <paramref name="fileName"/> (UTF-8): a header row of
+        /// T's public property names, then one row per item. Anonymous types work.
+        /// </summary>
+        public void Write<T>(IEnumerable<T> values, string fileName, CsvFileDescription fileDescription)
+        {
+            var description = fileDescription ?? new CsvFileDescription();
+            var config = new CsvConfiguration(CultureInfo.InvariantCulture)
+            {
+                Delimiter = description.SeparatorChar.ToString(),
+            };
+
+            using (var writer = new StreamWriter(fileName, false, new UTF8Encoding(true)))
+            using (var csv = new CsvWriter(writer, config))
+            {
+                if (description.FirstLineHasColumnNames)
+                {
+                    csv.WriteHeader<T>();
+                    csv.NextRecord();
+                }
+
+                foreach (var value in values)
+                {
+                    csv.WriteRecord(value);
+                    csv.NextRecord();
+                }
+            }
+        }
+    }
+}
