@@ -5,7 +5,6 @@ using System;
 using System.Collections.Concurrent;
 using System.IO;
 using System.Net;
-using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -50,28 +49,13 @@ namespace ObsaTra.Stubs
                 {
                     i++;
                 }
-                else if (!args[i].StartsWith("-", StringComparison.Ordinal))
+                else
                 {
                     prefix = args[i];
                 }
-                else
-                {
-                    Console.Error.WriteLine("Usage: ApiServer [prefix] [--release N]   (default " + DefaultPrefix + ", release 0)");
-                    return 2;
-                }
             }
 
-            HttpListener listener;
-            try
-            {
-                listener = Start(prefix, release);
-            }
-            catch (Exception ex) when (ex is HttpListenerException || ex is ArgumentException)
-            {
-                Console.Error.WriteLine("Cannot listen on " + prefix + ": " + ex.Message);
-                return 1;
-            }
-
+            HttpListener listener = Start(prefix, release);
             var stop = new ManualResetEventSlim();
             Console.CancelKeyPress += (s, e) =>
             {
@@ -97,8 +81,7 @@ namespace ObsaTra.Stubs
         private sealed class Account
         {
             public string Name;
-            public byte[] Salt;
-            public byte[] Hash;
+            public string Password;
         }
 
         private sealed class Server
@@ -178,12 +161,6 @@ namespace ObsaTra.Stubs
                     case "api/login":
                     case "api/contact":
                     case "api/update":
-                        if (request.HttpMethod != "POST")
-                        {
-                            context.Response.AddHeader("Allow", "POST");
-                            Json(context, 405, "Error", "Use POST for " + path + ".", new JObject());
-                            return;
-                        }
                         JObject body;
                         try
                         {
@@ -311,8 +288,7 @@ namespace ObsaTra.Stubs
                     return;
                 }
 
-                var account = new Account { Name = name, Salt = RandomNumberGenerator.GetBytes(16) };
-                account.Hash = HashPassword(password, account.Salt);
+                var account = new Account { Name = name, Password = password };
                 if (!accounts.TryAdd(email.ToLowerInvariant(), account))
                 {
                     Json(context, 200, "Error", "An account with this e-mail address already exists.", new JObject());
@@ -327,17 +303,12 @@ namespace ObsaTra.Stubs
                 string password = Field(body, "Password");
                 if (!string.IsNullOrEmpty(email) && password != null
                     && accounts.TryGetValue(email.ToLowerInvariant(), out Account account)
-                    && CryptographicOperations.FixedTimeEquals(account.Hash, HashPassword(password, account.Salt)))
+                    && account.Password == password)
                 {
                     Json(context, 200, "Success", "Signed in.", new JObject { ["UserName"] = account.Name });
                     return;
                 }
                 Json(context, 200, "Error", "Wrong e-mail or password.", new JObject());
-            }
-
-            private static byte[] HashPassword(string password, byte[] salt)
-            {
-                return Rfc2898DeriveBytes.Pbkdf2(password, salt, 10000, HashAlgorithmName.SHA256, 32);
             }
 
             // A body field by name, ignoring case; numbers and booleans come back as their text.
