@@ -1,0 +1,65 @@
+using System.Windows;
+using System.Windows.Input;
+
+namespace ObsaTra.Dialogs
+{
+    /// <summary>
+    /// The message window behind Fun.Alert, which fills in the title, the text, the buttons and
+    /// the icon. ShowDialog() returns true for Yes or the single button, false for No, Escape or
+    /// closing.
+    /// </summary>
+    public partial class AlertDialog : Window
+    {
+        public AlertDialog()
+        {
+            InitializeComponent();
+            // The first window made in the app becomes its main window. A message must never be
+            // the main window, so the next window made takes that place.
+            if (Application.Current != null && Application.Current.MainWindow == this)
+            {
+                Application.Current.MainWindow = null;
+            }
+        }
+
+        private void btnYes_Click(object sender, RoutedEventArgs e)
+        {
+            Finish(true);
+        }
+
+        private void btnNo_Click(object sender, RoutedEventArgs e)
+        {
+            Finish(false);
+        }
+
+        private void btnOk_Click(object sender, RoutedEventArgs e)
+        {
+            Finish(true);
+        }
+
+        /// <summary>
+        /// DialogResult can only be set on a window shown with ShowDialog(); one shown with Show()
+        /// just closes.
+        /// </summary>
+        private void Finish(bool result)
+        {
+            try
+            {
+                DialogResult = result;
+            }
+            catch (System.InvalidOperationException)
+            {
+                Close();
+            }
+        }
+
+        /// <summary>Escape closes the message; ShowDialog() then returns false.</summary>
+        private void Window_PreviewKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Escape)
+            {
+                e.Handled = true;
+                Close();
+            }
+        }
+    }
+}
