@@ -31,6 +31,8 @@ namespace ObsaTra
 
         public MainWindow()
         {
+            // The progress dialog of a field initializer is made first, so it would be the main window.
+            Application.Current.MainWindow = this;
             InitializeComponent();
             lstAccounts.ItemsSource = EmailAccounts;
             lstUrlList.ItemsSource = FinishedUrlList;

@@ -14,13 +14,6 @@ namespace ObsaTra
         public ProgressDialog()
         {
             InitializeComponent();
-            // The first window made in the app becomes its main window. MainWindow creates one of
-            // these in a field initializer, before its own constructor, so give the place back
-            // to the next window made.
-            if (Application.Current != null && Application.Current.MainWindow == this)
-            {
-                Application.Current.MainWindow = null;
-            }
         }
 
         private void btnProg_Click(object sender, RoutedEventArgs e)

@@ -13,12 +13,6 @@ namespace ObsaTra.Dialogs
         public AlertDialog()
         {
             InitializeComponent();
-            // The first window made in the app becomes its main window. A message must never be
-            // the main window, so the next window made takes that place.
-            if (Application.Current != null && Application.Current.MainWindow == this)
-            {
-                Application.Current.MainWindow = null;
-            }
         }
 
         private void btnYes_Click(object sender, RoutedEventArgs e)
@@ -36,20 +30,9 @@ namespace ObsaTra.Dialogs
             Finish(true);
         }
 
-        /// <summary>
-        /// DialogResult can only be set on a window shown with ShowDialog(); one shown with Show()
-        /// just closes.
-        /// </summary>
         private void Finish(bool result)
         {
-            try
-            {
-                DialogResult = result;
-            }
-            catch (System.InvalidOperationException)
-            {
-                Close();
-            }
+            DialogResult = result;
         }
 
         /// <summary>Escape closes the message; ShowDialog() then returns false.</summary>

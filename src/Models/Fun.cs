@@ -17,17 +17,9 @@ namespace ObsaTra.Models
         /// </summary>
         public static Window Alert(string title, string message, string button = "OK", string icon = null)
         {
-            // A window belongs to the thread that creates it, and pool threads cannot create one,
-            // so a call from a worker thread builds the window on the UI thread.
-            var app = Application.Current;
-            if (app != null && !app.Dispatcher.CheckAccess())
-            {
-                return app.Dispatcher.Invoke(() => Alert(title, message, button, icon));
-            }
-
             var dialog = new AlertDialog();
-            dialog.Title = title ?? "";
-            dialog.lblMessage.Text = message ?? "";
+            dialog.Title = title;
+            dialog.lblMessage.Text = message;
 
             if (string.Equals(button, "YES", StringComparison.OrdinalIgnoreCase))
             {
@@ -38,37 +30,22 @@ namespace ObsaTra.Models
             }
             else
             {
-                dialog.btnOk.Content = string.IsNullOrEmpty(button) ? "OK" : button;
+                dialog.btnOk.Content = button;
                 dialog.btnOk.IsDefault = true;
             }
 
             if (!string.IsNullOrEmpty(icon))
             {
-                try
-                {
-                    dialog.imgIcon.Source = new BitmapImage(new Uri("pack://application:,,,/Assets/" + icon));
-                    dialog.imgIcon.Visibility = Visibility.Visible;
-                }
-                catch
-                {
-                    // A missing picture leaves the message without an icon.
-                }
+                dialog.imgIcon.Source = new BitmapImage(new Uri("pack://application:,,,/Assets/" + icon));
+                dialog.imgIcon.Visibility = Visibility.Visible;
             }
 
-            // The main window owns the message only once it is on screen: while it is still
-            // loading, or when it is the message itself, there is no owner.
-            var main = app?.MainWindow;
-            if (main != null && main != dialog && main.IsLoaded)
+            // The main window owns the message once it is on screen.
+            var main = Application.Current.MainWindow;
+            if (main != null && main.IsLoaded)
             {
-                try
-                {
-                    dialog.Owner = main;
-                    dialog.WindowStartupLocation = WindowStartupLocation.CenterOwner;
-                }
-                catch (InvalidOperationException)
-                {
-                    dialog.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                }
+                dialog.Owner = main;
+                dialog.WindowStartupLocation = WindowStartupLocation.CenterOwner;
             }
             return dialog;
         }
@@ -76,14 +53,7 @@ namespace ObsaTra.Models
         /// <summary>Whether any network connection is up. It does not prove the internet can be reached.</summary>
         public static bool CheckInternetAvailability()
         {
-            try
-            {
-                return NetworkInterface.GetIsNetworkAvailable();
-            }
-            catch
-            {
-                return false;
-            }
+            return NetworkInterface.GetIsNetworkAvailable();
         }
     }
 }
