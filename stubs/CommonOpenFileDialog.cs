@@ -1,5 +1,5 @@
 // Stand-in for the Windows API Code Pack's CommonOpenFileDialog, which no package registry here serves: only the members ObsaTra calls.
-// Folders are picked with Windows Forms' FolderBrowserDialog, files with its OpenFileDialog.
+// Folders are picked with Windows Forms' FolderBrowserDialog.
 using System.Windows.Forms;
 
 namespace Microsoft.WindowsAPICodePack.Dialogs
@@ -16,38 +16,21 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
         /// <summary>Folder the dialog starts in.</summary>
         public string InitialDirectory { get; set; }
 
-        /// <summary>True to pick a folder rather than a file.</summary>
+        /// <summary>ObsaTra picks folders only.</summary>
         public bool IsFolderPicker { get; set; }
 
-        /// <summary>The chosen folder (or file) after <see cref="ShowDialog"/> returned Ok.</summary>
+        /// <summary>The chosen folder after <see cref="ShowDialog"/> returned Ok.</summary>
         public string FileName { get; private set; }
 
         public CommonFileDialogResult ShowDialog()
         {
-            if (IsFolderPicker)
-            {
-                using (var dialog = new FolderBrowserDialog { ShowNewFolderButton = true })
-                {
-                    if (!string.IsNullOrEmpty(InitialDirectory))
-                    {
-                        dialog.SelectedPath = InitialDirectory;
-                    }
-                    if (dialog.ShowDialog() != DialogResult.OK)
-                    {
-                        return CommonFileDialogResult.Cancel;
-                    }
-                    FileName = dialog.SelectedPath;
-                    return CommonFileDialogResult.Ok;
-                }
-            }
-
-            using (var dialog = new OpenFileDialog { InitialDirectory = InitialDirectory ?? string.Empty })
+            using (var dialog = new FolderBrowserDialog { SelectedPath = InitialDirectory ?? "" })
             {
                 if (dialog.ShowDialog() != DialogResult.OK)
                 {
                     return CommonFileDialogResult.Cancel;
                 }
-                FileName = dialog.FileName;
+                FileName = dialog.SelectedPath;
                 return CommonFileDialogResult.Ok;
             }
         }

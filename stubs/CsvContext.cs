@@ -5,18 +5,12 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 using CsvHelper;
-using CsvHelper.Configuration;
 
 namespace LINQtoCSV
 {
-    /// <summary>Options for <see cref="CsvContext.Write{T}"/>.</summary>
+    /// <summary>Options for <see cref="CsvContext.Write{T}"/>: a comma between fields and a header row.</summary>
     public class CsvFileDescription
     {
-        /// <summary>Character between two fields; a comma unless set.</summary>
-        public char SeparatorChar { get; set; } = ',';
-
-        /// <summary>Whether the first row holds the column names; true unless set.</summary>
-        public bool FirstLineHasColumnNames { get; set; } = true;
     }
 
     public class CsvContext
@@ -27,21 +21,11 @@ namespace LINQtoCSV
         /// </summary>
         public void Write<T>(IEnumerable<T> values, string fileName, CsvFileDescription fileDescription)
         {
-            var description = fileDescription ?? new CsvFileDescription();
-            var config = new CsvConfiguration(CultureInfo.InvariantCulture)
-            {
-                Delimiter = description.SeparatorChar.ToString(),
-            };
-
             using (var writer = new StreamWriter(fileName, false, new UTF8Encoding(true)))
-            using (var csv = new CsvWriter(writer, config))
+            using (var csv = new CsvWriter(writer, CultureInfo.InvariantCulture))
             {
-                if (description.FirstLineHasColumnNames)
-                {
-                    csv.WriteHeader<T>();
-                    csv.NextRecord();
-                }
-
+                csv.WriteHeader<T>();
+                csv.NextRecord();
                 foreach (var value in values)
                 {
                     csv.WriteRecord(value);
