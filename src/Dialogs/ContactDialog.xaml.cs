@@ -49,7 +49,7 @@ namespace ObsaTra.Dialogs
             var message = txtMessage.Text.Trim();
             if (name.Length == 0 || !email.Contains("@") || message.Length == 0)
             {
-                ShowAlert("Oops!", "Please enter your name, a valid e-mail and a message.");
+                Fun.Alert("Oops!", "Please enter your name, a valid e-mail and a message.").ShowDialog();
                 return;
             }
 
@@ -63,7 +63,7 @@ namespace ObsaTra.Dialogs
                 return;
             }
 
-            ShowAlert(resp.title, resp.content);
+            Fun.Alert(resp.title, resp.content).ShowDialog();
             if (!resp.title.Contains("Error"))
             {
                 Close();
@@ -90,14 +90,6 @@ namespace ObsaTra.Dialogs
             btnSend.IsEnabled = !busy;
             lblStatus.Text = status ?? "";
             lblStatus.Visibility = busy ? Visibility.Visible : Visibility.Collapsed;
-        }
-
-        private void ShowAlert(string title, string message)
-        {
-            var alert = Fun.Alert(title, message);
-            alert.Owner = this;
-            alert.WindowStartupLocation = WindowStartupLocation.CenterOwner;
-            alert.ShowDialog();
         }
     }
 }

@@ -43,7 +43,7 @@ namespace ObsaTra.Dialogs
             var password = txtPassword.Password;
             if (email.Length == 0 || password.Length == 0)
             {
-                ShowAlert("Oops!", "Please enter your e-mail and password.");
+                Fun.Alert("Oops!", "Please enter your e-mail and password.").ShowDialog();
                 return;
             }
 
@@ -57,7 +57,7 @@ namespace ObsaTra.Dialogs
 
             if (resp.title.Contains("Error"))
             {
-                ShowAlert(resp.title, resp.content);
+                Fun.Alert(resp.title, resp.content).ShowDialog();
                 return;
             }
 
@@ -111,14 +111,6 @@ namespace ObsaTra.Dialogs
             btnGuestLogin.IsEnabled = !busy;
             lblStatus.Text = status ?? "";
             lblStatus.Visibility = busy ? Visibility.Visible : Visibility.Collapsed;
-        }
-
-        private void ShowAlert(string title, string message)
-        {
-            var alert = Fun.Alert(title, message);
-            alert.Owner = this;
-            alert.WindowStartupLocation = WindowStartupLocation.CenterOwner;
-            alert.ShowDialog();
         }
     }
 }

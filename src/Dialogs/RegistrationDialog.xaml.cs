@@ -48,7 +48,7 @@ namespace ObsaTra.Dialogs
             var key = txtLicenseKey.Text.Trim();
             if (key.Length == 0)
             {
-                ShowAlert("Oops!", "Please enter your licence key.");
+                Fun.Alert("Oops!", "Please enter your licence key.").ShowDialog();
                 return;
             }
 
@@ -72,7 +72,7 @@ namespace ObsaTra.Dialogs
                 Settings.Default.Registered = true;
                 Settings.Default.Save();
             }
-            ShowAlert(resp.title, resp.content);
+            Fun.Alert(resp.title, resp.content).ShowDialog();
             if (!resp.title.Contains("Error"))
             {
                 Close();
@@ -98,14 +98,6 @@ namespace ObsaTra.Dialogs
             btnRegister.IsEnabled = !busy;
             lblStatus.Text = status ?? "";
             lblStatus.Visibility = busy ? Visibility.Visible : Visibility.Collapsed;
-        }
-
-        private void ShowAlert(string title, string message)
-        {
-            var alert = Fun.Alert(title, message);
-            alert.Owner = this;
-            alert.WindowStartupLocation = WindowStartupLocation.CenterOwner;
-            alert.ShowDialog();
         }
     }
 }

@@ -36,7 +36,7 @@ namespace ObsaTra.Dialogs
             var whatsapp = txtWhatsapp.Text.Trim();
             if (name.Length == 0 || password.Length == 0 || !email.Contains("@"))
             {
-                ShowAlert("Oops!", "Please enter your name, a valid e-mail and a password.");
+                Fun.Alert("Oops!", "Please enter your name, a valid e-mail and a password.").ShowDialog();
                 return;
             }
 
@@ -51,7 +51,7 @@ namespace ObsaTra.Dialogs
 
             if (resp.title.Contains("Error"))
             {
-                ShowAlert(resp.title, resp.content);
+                Fun.Alert(resp.title, resp.content).ShowDialog();
                 return;
             }
 
@@ -80,14 +80,6 @@ namespace ObsaTra.Dialogs
             btnSignup.IsEnabled = !busy;
             lblStatus.Text = status ?? "";
             lblStatus.Visibility = busy ? Visibility.Visible : Visibility.Collapsed;
-        }
-
-        private void ShowAlert(string title, string message)
-        {
-            var alert = Fun.Alert(title, message);
-            alert.Owner = this;
-            alert.WindowStartupLocation = WindowStartupLocation.CenterOwner;
-            alert.ShowDialog();
         }
     }
 }
