@@ -28,7 +28,7 @@ namespace ObsaTra.Models
             }
         }
 
-        /// <summary>The first value of the property, or "" when WMI gives none.</summary>
+        /// <summary>The first value of the property, or "" when WMI gives none or fails.</summary>
         private static string ReadWmi(string wmiClass, string property)
         {
             try
@@ -45,7 +45,7 @@ namespace ObsaTra.Models
                     }
                 }
             }
-            catch (ManagementException)
+            catch (Exception)
             {
             }
             return "";
