@@ -29,11 +29,7 @@ namespace ObsaTra.Dialogs
 
         private void Window_Closed(object sender, EventArgs e)
         {
-            var main = Application.Current?.MainWindow;
-            if (main != null)
-            {
-                main.IsEnabled = true;
-            }
+            Application.Current.MainWindow.IsEnabled = true;
         }
     }
 }

@@ -78,11 +78,7 @@ namespace ObsaTra.Dialogs
         private void Window_Closed(object sender, EventArgs e)
         {
             closed = true;
-            var main = Application.Current?.MainWindow;
-            if (main != null)
-            {
-                main.IsEnabled = true;
-            }
+            Application.Current.MainWindow.IsEnabled = true;
         }
 
         private void SetBusy(bool busy, string status)

@@ -35,27 +35,11 @@ namespace ObsaTra.Dialogs
                 return;
             }
 
-            var info = resp.response as JObject;
-            bool available = false;
-            try
-            {
-                available = info?["UpdateAvailable"]?.Value<bool>() ?? false;
-                var latest = info?["Revision"]?.Value<int?>();
-                if (latest != null)
-                {
-                    lblRevision.Text += ", latest: revision " + latest;
-                }
-            }
-            catch (Exception)
-            {
-                // A field of the wrong type counts as no update.
-            }
-            downloadUrl = info?["DownloadUrl"]?.ToString();
-
-            lblStatus.Text = string.IsNullOrEmpty(resp.content)
-                ? (available ? "A newer release is available." : "You have the latest release.")
-                : resp.content;
-            if (available && !string.IsNullOrEmpty(downloadUrl))
+            var info = (JObject)resp.response;
+            lblRevision.Text += ", latest: revision " + info["Revision"];
+            downloadUrl = (string)info["DownloadUrl"];
+            lblStatus.Text = resp.content;
+            if ((bool)info["UpdateAvailable"])
             {
                 btnDownload.Visibility = Visibility.Visible;
                 btnDownload.IsDefault = true;
@@ -64,14 +48,7 @@ namespace ObsaTra.Dialogs
 
         private void btnDownload_Click(object sender, RoutedEventArgs e)
         {
-            try
-            {
-                Process.Start(downloadUrl);
-            }
-            catch (Exception ex)
-            {
-                lblStatus.Text = "Could not open the download: " + ex.Message;
-            }
+            Process.Start(downloadUrl);
         }
 
         private void btnClose_Click(object sender, RoutedEventArgs e)
@@ -81,11 +58,7 @@ namespace ObsaTra.Dialogs
 
         private void Window_Closed(object sender, EventArgs e)
         {
-            var main = Application.Current?.MainWindow;
-            if (main != null)
-            {
-                main.IsEnabled = true;
-            }
+            Application.Current.MainWindow.IsEnabled = true;
         }
     }
 }
