@@ -7,6 +7,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Controls.Ribbon;
+using System.Windows.Data;
 using ObsaTra.Models;
 using ToastNotifications;
 
@@ -37,6 +38,7 @@ namespace ObsaTra
             lstAccounts.ItemsSource = EmailAccounts;
             lstUrlList.ItemsSource = FinishedUrlList;
             lstEmailList.ItemsSource = EmailList;
+            EmailView = CollectionViewSource.GetDefaultView(EmailList);
         }
 
         private string DataUrlLeadToStringVal(LeadDetail lead)

@@ -586,7 +586,7 @@ namespace ObsaTra
                 User = "",
                 Keyword = pf.Query,
                 DataType = pf.Type,
-                LeadId = pf.Email,
+                LeadId = pf.Type.Equals("Custom") ? pf.Custom : pf.Email,
                 CustomId = "",
                 PhoneId = "",
                 ImgSource = pf.Icon,
@@ -783,8 +783,9 @@ namespace ObsaTra
                         QueryKeyword = url
                     };
                     SearchListCollection.Add(s);
-                    // Start pages are marked visited too, so links back to them are not fetched again.
-                    ExtractedUrls.Add(url);
+                    // Start pages are marked visited too, in the form ExtractUrls compares their
+                    // links at level 0, so links back to them are not fetched again.
+                    ExtractedUrls.Add(FixSingleUrl(url, 0));
                 }
 
                 await Task.Run((Func<Task>)(async () =>
