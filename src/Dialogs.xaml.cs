@@ -150,7 +150,7 @@ namespace ObsaTra
             var save_file_dialog = new Microsoft.Win32.SaveFileDialog
             {
                 FileName = "Result_" + DateTime.Now.ToString().Replace(":", "").Replace("/", "").Replace(" ", ""),
-                DefaultExt = ".csv",
+                DefaultExt = ".xlsx",
                 Filter = "Excel File (.xlsx)|*.xlsx"
             };
 

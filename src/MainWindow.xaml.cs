@@ -196,6 +196,7 @@ namespace ObsaTra
                 if (resp.title.Contains("Error"))
                 {
                     Properties.Settings.Default.Registered = false;
+                    AppsVariables.ErrorState = 1;
                     AppsVariables.Custom_Message = "";
 
                     if (!resp.content.Contains("BIND"))
@@ -209,6 +210,7 @@ namespace ObsaTra
                 }
                 else
                 {
+                    AppsVariables.ErrorState = 0;
                     Properties.Settings.Default.Registered = Lic.License_Enabled;
                     // An evaluation licence counts as unregistered even when License_Enabled is
                     // true. Only this branch saves the flag.

@@ -692,13 +692,15 @@ namespace ObsaTra.Dialogs
                         }
                     }
                 }
+                // The two-rule helpers number the first box's operators in their own order.
+                int NameOperator = new[] { 0, 5, 1, 2, 3, 6, 4, 7, 8 }[cmbFilterContent.SelectedIndex];
                 if (OptOR.IsChecked == true)
                 {
-                    FilterNumberBothOr(txtValueContent1.Text, cmbFilterContent.SelectedIndex, cmbFilterContent2.SelectedIndex, txtValueContent2.Text);
+                    FilterNumberBothOr(txtValueContent1.Text, NameOperator, cmbFilterContent2.SelectedIndex, txtValueContent2.Text);
                 }
                 else
                 {
-                    FilterNumberBothAnd(txtValueContent1.Text, cmbFilterContent.SelectedIndex, cmbFilterContent2.SelectedIndex, txtValueContent2.Text);
+                    FilterNumberBothAnd(txtValueContent1.Text, NameOperator, cmbFilterContent2.SelectedIndex, txtValueContent2.Text);
                 }
             }
             // This is reached after either path, and by then the filtered rows are already in
