@@ -74,6 +74,18 @@ namespace ObsaTra
         /// </summary>
         private void btnAddTask_Click(object sender, RoutedEventArgs e)
         {
+            // The patterns are tried before a task is added or changed, so an invalid one leaves
+            // the task as it was and the dialog open.
+            try
+            {
+                foreach (var pattern in new[] { TxtRegExPatternCustomEmail.Text, TxtRegExPatternCustomPhone.Text, TxtRegExPatternCustom.Text }) new Regex(pattern);
+            }
+            catch (ArgumentException ex)
+            {
+                Fun.Alert("Oops!", "Invalid pattern: " + ex.Message, "OK").ShowDialog();
+                return;
+            }
+
             if (tabSelection.SelectedIndex == 0)
             {
                 AddTaskKeyords();
@@ -149,8 +161,8 @@ namespace ObsaTra
                 MainWindow.CurrentTask.PhoneRegexPattern = TxtRegExPatternCustomPhone.Text;
                 MainWindow.CurrentTask.CustomRegexPattern = TxtRegExPatternCustom.Text;
 
-                // An invalid pattern makes the Regex constructor throw here, before DialogResult
-                // is set, so the dialog stays open. 15000 ms is the per-match timeout.
+                // btnAddTask_Click has already tried the patterns. 15000 ms is the per-match
+                // timeout.
                 MainWindow.CurrentTask.EmailRegex = new Regex(TxtRegExPatternCustomEmail.Text, RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant, TimeSpan.FromMilliseconds(15000));
                 MainWindow.CurrentTask.PhoneRegex = new Regex(TxtRegExPatternCustomPhone.Text, RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant, TimeSpan.FromMilliseconds(15000));
                 MainWindow.CurrentTask.CustomRegex = new Regex(TxtRegExPatternCustom.Text, RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant, TimeSpan.FromMilliseconds(15000));
@@ -359,6 +371,8 @@ namespace ObsaTra
                 if (MainWindow.CurrentTask.ExtractKeyword)
                 {
                     lstKeywords.Text = MainWindow.CurrentTask.SearchList;
+                    txtScanPageFrom.Value = MainWindow.CurrentTask.SePageFrom;
+                    txtScanPageTo.Value = MainWindow.CurrentTask.SePageTo;
                     ChkScanOnlyUrls.IsEnabled = false;
                     ChkScanDomain.IsEnabled = false;
 
@@ -383,6 +397,8 @@ namespace ObsaTra
                 txtMaxUrl.Value = MainWindow.CurrentTask.MaxSearch;
                 txtScanDepth.Value = MainWindow.CurrentTask.ScanLevel;
                 ChkListDuplicate.IsChecked = MainWindow.CurrentTask.ListDuplicates;
+                txtMinNumber.Value = MainWindow.CurrentTask.MinChar;
+                txtMaxNumber.Value = MainWindow.CurrentTask.MaxChar;
 
                 lblAddTask.Text = "UPDATE TASK";
 
@@ -441,6 +457,7 @@ namespace ObsaTra
 
             panelProgress.Visibility = Visibility.Visible;
             imgLoader.Visibility = Visibility.Visible;
+            stopProcess = false;
 
             // ReadFileContentForUrls does its work synchronously, so this StartNew is what moves
             // the file reading off the UI thread. Controls are touched only inside
@@ -460,8 +477,8 @@ namespace ObsaTra
 
         /// <summary>
         /// Runs synchronously and returns an already completed task. As a side effect it replaces
-        /// the contents of MainWindow.EmailsFetched and EmailsHolder. Any exception is swallowed,
-        /// and the text built so far is returned, "" if it failed before any assignment.
+        /// the contents of MainWindow.EmailsFetched and EmailsHolder. Any exception is shown to the
+        /// user, and the text built so far is returned, "" if it failed before any assignment.
         /// </summary>
         private Task<string> ReadFileContentForUrls(string filePath)
         {
@@ -511,9 +528,9 @@ namespace ObsaTra
 
                 return Task.FromResult(rawContents);
             }
-            catch
+            catch (Exception ex)
             {
-                // ignored
+                this.Dispatcher.Invoke(() => Fun.Alert("Oops!", ex.Message, "OK").ShowDialog());
             }
             return Task.FromResult(rawContents);
         }

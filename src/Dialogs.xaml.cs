@@ -27,13 +27,13 @@ namespace ObsaTra
     /// </summary>
     public partial class MainWindow : Window
     {
-        void SaveToCsv(List<LeadDetail> lst, string filePath)
+        bool SaveToCsv(List<LeadDetail> lst, string filePath)
         {
             try
             {
                 // Nothing is written unless the copy is registered. Exceptions raised while
-                // writing stop in the catch below and never reach the caller.
-                if (!Settings.Default.Registered) { return; }
+                // writing stop in the catch below, which tells the caller that nothing was saved.
+                if (!Settings.Default.Registered) { return false; }
                 var cd = new LINQtoCSV.CsvFileDescription();
                 var csv = new LINQtoCSV.CsvContext();
                 // SaveAllColumns is true while ChkSaveOnlyItems is checked. In that case six
@@ -53,8 +53,9 @@ namespace ObsaTra
 
                     csv.Write(op, filePath, cd);
                 }
+                return true;
             }
-            catch { }
+            catch { return false; }
         }
         private void BtnSaveTxt_Click(object sender, RoutedEventArgs e)
         {
@@ -90,7 +91,7 @@ namespace ObsaTra
                 OpenProDialog = true;
                 UpdateProgress("Saving data list...", "Please wait...", false);
                 string fileName = save_file_dialog.FileName;
-                SaveToCsv(EmailList, fileName);
+                if (!SaveToCsv(EmailList, fileName)) { UpdateProgress("Data could not be saved.", "Oops!", true); return; }
                 AppsVariables.SavedFileName = (fileName);
                 UpdateProgress("Data saved successfully.", "Success", true);
             }
@@ -114,7 +115,7 @@ namespace ObsaTra
                 OpenProDialog = true;
                 UpdateProgress("Saving data list...", "Please wait...", false);
                 string fileName = save_file_dialog.FileName;
-                SaveToCsv(EmailList, fileName);
+                if (!SaveToCsv(EmailList, fileName)) { UpdateProgress("Data could not be saved.", "Oops!", true); return; }
                 AppsVariables.SavedFileName = (fileName);
                 UpdateProgress("Data saved successfully.", "Success", true);
             }
@@ -162,7 +163,7 @@ namespace ObsaTra
                 OpenProDialog = true;
                 UpdateProgress("Saving data list...", "Please wait...", false);
                 string fileName = save_file_dialog.FileName;
-                SaveToXLS(EmailList, fileName);
+                if (!SaveToXLS(EmailList, fileName)) { UpdateProgress("Data could not be saved.", "Oops!", true); return; }
                 AppsVariables.SavedFileName = (fileName);
                 UpdateProgress("Data saved successfully.", "Success!", true);
             }

@@ -567,14 +567,14 @@ namespace ObsaTra
             }
         }
 
-        private void SaveToXLS(List<LeadDetail> lst, string filePath)
+        private bool SaveToXLS(List<LeadDetail> lst, string filePath)
         {
             try
             {
-                // Nothing is written unless the app is registered, and all errors are swallowed,
-                // so the caller gets no sign that saving failed.
+                // Nothing is written unless the app is registered, and any error returns false,
+                // so the caller knows that nothing was saved.
                 if (Settings.Default.Registered == false)
-                    return;
+                    return false;
 
                 // When SaveAllColumns is false, only the lead and its type are exported.
                 if (SaveAllColumns == false)
@@ -598,9 +598,11 @@ namespace ObsaTra
 
                     File.WriteAllBytes(filePath, xlsFile);
                 }
+                return true;
             }
             catch
             {
+                return false;
             }
         }
     }

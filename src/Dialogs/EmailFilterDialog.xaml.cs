@@ -74,8 +74,8 @@ namespace ObsaTra.Dialogs
             txtValueContent1.Text = AppsVariables.strValueNumber1; txtValueContent2.Text = AppsVariables.strValueNumber2;
 
             // Both Compile handlers run here so the lists are built from the restored settings
-            // before any saved list is checked below. Convert.ToInt32 inside them throws if a
-            // count box is empty or does not hold an integer.
+            // before any saved list is checked below. A count box that is empty or does not hold an
+            // integer makes them alert and build no list.
             btnCompileFilterUser.RaiseEvent(new RoutedEventArgs(System.Windows.Controls.Primitives.ButtonBase.ClickEvent));
             btnCompileFilter.RaiseEvent(new RoutedEventArgs(System.Windows.Controls.Primitives.ButtonBase.ClickEvent));
             // After an applied filter, the saved static lists replace the ones just compiled,
@@ -300,6 +300,11 @@ namespace ObsaTra.Dialogs
         }
         private void btnCompileFilter_Click(object sender, RoutedEventArgs e)
         {
+            if (cmbFilter.SelectedIndex.Equals(0) && (!IsNumeric(txtValue1.Text) || cmbCount.SelectedIndex.Equals(6) && !IsNumeric(txtValue2.Text)))
+            {
+                Fun.Alert("Oops!", "Please enter the count in numbers.", "OK").ShowDialog();
+                return;
+            }
             if (cmbFilter.SelectedIndex.Equals(0))
             {
                 // Only Between reads the second box. Every other mode passes 0 as the upper bound
@@ -496,6 +501,11 @@ namespace ObsaTra.Dialogs
 
         private void btnCompileFilterUser_Click(object sender, RoutedEventArgs e)
         {
+            if (cmbFilterUser.SelectedIndex.Equals(0) && (!IsNumeric(txtValueUser1.Text) || cmbCountUser.SelectedIndex.Equals(6) && !IsNumeric(txtValueUser2.Text)))
+            {
+                Fun.Alert("Oops!", "Please enter the count in numbers.", "OK").ShowDialog();
+                return;
+            }
             if (cmbFilterUser.SelectedIndex.Equals(0))
             {
                 if (!cmbCountUser.SelectedIndex.Equals(6))
@@ -608,9 +618,9 @@ namespace ObsaTra.Dialogs
             DialogResult = true;
             MainWindow.FilterApplied = false;
             AppsVariables.filterUser = false;
-            AppsVariables.defFilter = 0; AppsVariables.defCount = 7;
-            AppsVariables.defName = 0; AppsVariables.strName = "";
-            AppsVariables.strValue1 = "25"; AppsVariables.strValue2 = "";
+            AppsVariables.defFilterUser = 0; AppsVariables.defCountUser = 7;
+            AppsVariables.defNameUser = 0; AppsVariables.strNameUser = "";
+            AppsVariables.strValueUser1 = "25"; AppsVariables.strValueUser2 = "";
         }
 
         private void btnApplyFilterUser_Click(object sender, RoutedEventArgs e)
@@ -723,14 +733,13 @@ namespace ObsaTra.Dialogs
         }
 
         /// <summary>
-        /// This uses the same pattern as onlyNumeric but applies it to the whole box, so "12",
-        /// "1.5" and "1x5" all count as numeric. Callers that need an int still parse the text with
+        /// The whole box must convert to an int, so "12" counts as numeric, while "1.5", "1x5" and
+        /// digits beyond int's range do not. Callers that need the int still parse the text with
         /// Convert.ToInt32.
         /// </summary>
         bool IsNumeric(string value)
         {
-            Regex regex = new Regex("^([0-9]+(.[0-9]+)?)$");
-            return regex.IsMatch(value);
+            return int.TryParse(value, out _);
         }
 
         /// <summary>
@@ -775,9 +784,8 @@ namespace ObsaTra.Dialogs
             }
             else if (NameOperator.Equals(7))
             {
-                // Length text that does not parse as an int falls back to 10. IsNumeric lets
-                // "10.5" through, Convert.ToInt32 then throws, and the filter matches LeadIds of
-                // length 10.
+                // Length text that does not parse as an int falls back to 10. IsNumeric lets only
+                // ints through, so Apply never reaches the fallback.
                 int len = 10;
                 try { len = Convert.ToInt32(domain); } catch { }
                 MainWindow.EmailNumberFilter.AddRange(MainWindow.EmailList.Where(E => E.LeadId.Length.Equals(len)));
@@ -1354,7 +1362,7 @@ namespace ObsaTra.Dialogs
             DialogResult = true;
             MainWindow.FilterApplied = false;
             AppsVariables.defFilterNumber1 = 0; AppsVariables.defFilterNumber2 = 0; AppsVariables.defFilterOepratorAnd = true;
-            AppsVariables.strValueNumber1 = "(";
+            AppsVariables.strValueNumber1 = "";
             AppsVariables.strValueNumber2 = "";
             AppsVariables.filterContent = false;
         }

@@ -132,16 +132,18 @@ namespace ObsaTra.Dialogs
                         return; 
                     }
                 }
+                // The two-condition helpers number the first box's operators in their own order.
+                int NameOperator = new[] { 0, 5, 1, 2, 3, 6, 4, 7, 8 }[cmbFilterContent.SelectedIndex];
                 // Check if AND or OR
                 if (OptOR.IsChecked == true)
                 {
                     // Or
-                    FilterNumberBothOr(txtValueContent1.Text, cmbFilterContent.SelectedIndex, cmbFilterContent2.SelectedIndex, txtValueContent2.Text);
+                    FilterNumberBothOr(txtValueContent1.Text, NameOperator, cmbFilterContent2.SelectedIndex, txtValueContent2.Text);
                 }
                 else
                 {
                     // And
-                    FilterNumberBothAnd(txtValueContent1.Text, cmbFilterContent.SelectedIndex, cmbFilterContent2.SelectedIndex, txtValueContent2.Text);
+                    FilterNumberBothAnd(txtValueContent1.Text, NameOperator, cmbFilterContent2.SelectedIndex, txtValueContent2.Text);
                 }
             }
             else
@@ -182,10 +184,9 @@ namespace ObsaTra.Dialogs
         // Check Numeric Filter
         private bool IsNumeric(string value)
         {
-            // The pattern is anchored at both ends, so the whole text must match: "12" passes and
-            // an empty string fails.
-            var filter = new Regex("^([0-9]+(.[0-9]+)?)$");
-            return filter.IsMatch(value);
+            // The whole text must convert to an int: "12" passes, while an empty string, "1.5",
+            // "1x5" and digits beyond int's range fail.
+            return int.TryParse(value, out _);
         }
         // Apply Filter Number
         // One Filter
@@ -1232,12 +1233,12 @@ namespace ObsaTra.Dialogs
             // what differs, and it is false here.
             this.DialogResult = true;
             MainWindow.FilterApplied = false;
-            AppsVariables.defFilter = 0;
-            AppsVariables.defCount = 7;
-            AppsVariables.defName = 0;
-            AppsVariables.strName = "";
-            AppsVariables.strValue1 = "25";
-            AppsVariables.strValue2 = "";
+            AppsVariables.defFilterNumber1 = 0;
+            AppsVariables.defFilterNumber2 = 0;
+            AppsVariables.defFilterOepratorAnd = true;
+            AppsVariables.strValueNumber1 = "";
+            AppsVariables.strValueNumber2 = "";
+            AppsVariables.filterContent = false;
         }
     }
 }

@@ -46,7 +46,7 @@ namespace ObsaTra.Models
         public static int defFilterNumber1;
         public static int defFilterNumber2;
         public static bool defFilterOepratorAnd = true;
-        public static string strValueNumber1 = "(";
+        public static string strValueNumber1 = "";
         public static string strValueNumber2 = "";
     }
 }
