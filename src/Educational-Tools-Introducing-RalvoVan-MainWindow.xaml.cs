@@ -319,9 +319,9 @@ namespace ObsaTra
             }
             try
             {
-                // Contains also counts tasks whose names include et.Name. A failure here only
-                // leaves the status text unchanged.
-                et.Status = "Phone Extracted : " + EmailList.Count(U => U.TaskName.Contains(et.Name));
+                // Counts this task's leads only. A failure here only leaves the status text
+                // unchanged.
+                et.Status = "Phone Extracted : " + EmailList.Count(U => U.TaskName == et.Name);
             }
             catch { }
             UpdateProgress("Extracting Phone Numbers..." + uniqueEmails + Environment.NewLine + Environment.NewLine +
@@ -333,8 +333,8 @@ namespace ObsaTra
         }       
         /// <summary>
         /// Follows each link of ks that passes the filters and records its result. Afterwards
-        /// ks.CurrentLinks holds only the links actually followed. It is empty when there were none
-        /// or CurrentLinks was null.
+        /// ks.CurrentLinks holds the links found on the pages followed, for the next level. It is
+        /// empty when there were none or CurrentLinks was null.
         /// </summary>
         private async Task FetchThroughKeywordsAllUrlsLevel(SearchList ks, ExtractionTask et, PauseOrCancelToken ct, int depth)
         {
@@ -359,9 +359,9 @@ namespace ObsaTra
                             // result skips it.
                             if (SkipUnwantedUrlsAndContents(link) == "false")
                             {
-                                ks_links.Add(link);
                                 SearchList ksn = await ExtractUrls(link, et, ct, level);
                                 SearchList.Add(ksn);
+                                if (ksn?.CurrentLinks != null) ks_links.AddRange(ksn.CurrentLinks);
                             }
                         }
                     }
@@ -408,11 +408,12 @@ namespace ObsaTra
                                 {
                                     break;
                                 }
-                                // Leads are listed here only for level 0 when the scan depth is 1.
+                                // Leads are listed here only for level 0 when the scan depth is 1,
+                                // all in one call, so the URL is listed once.
                                 if (level.Equals(0) && ScanDepth.Equals(1))
                                 {
-                                    await UpdateListNext(new List<MainContentList> { kst }, et, ks.QueryUrl, ct);
-                                    continue;
+                                    await UpdateListNext(TempList.CurrentContents, et, ks.QueryUrl, ct);
+                                    break;
                                 }
                             }
                             Thread.Sleep(0);

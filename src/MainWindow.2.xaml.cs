@@ -214,9 +214,9 @@ namespace ObsaTra
 
                             int StartIndex = total + leftLength;
 
-                            // Substring throws if the cut point is past the end, and split[1]
-                            // throws if there is no '@'. The empty catch then ends the loop
-                            // silently and leaves the remaining leads unchanged.
+                            // A lead whose cut point is past the end, or that has no '@' after it,
+                            // is left as it is.
+                            if (StartIndex > data.Length || data.IndexOf('@', StartIndex) < 0) continue;
                             var newEmail = data.Substring(StartIndex);
 
                             logs.EmailId = newEmail;
@@ -237,6 +237,7 @@ namespace ObsaTra
             EmailView.Refresh();
 
             // EmailHolder keeps a copy of the final list, presumably so filters can work from it.
+            EmailHolder.Clear();
             EmailHolder.AddRange(EmailList);
 
             // Filtering is only offered when there are more than 2 leads.

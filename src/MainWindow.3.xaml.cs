@@ -174,7 +174,7 @@ namespace ObsaTra
             {
                 if (Task == null) return;
 
-                EmailAccounts.Remove(Task);
+                foreach (var selected in lstAccounts.SelectedItems.OfType<ExtractionTask>().ToList()) EmailAccounts.Remove(selected);
 
                 AccountView = CollectionViewSource.GetDefaultView(EmailAccounts);
                 AccountView.Refresh();

@@ -60,7 +60,7 @@ namespace ObsaTra
                 });
                 await Task.WhenAll(task1);
             }
-            catch { EndProgress(); }
+            catch (Exception ex) { EndProgress(); Fun.Alert("Oops!", ex.Message, "OK").ShowDialog(); }
             
         }
 

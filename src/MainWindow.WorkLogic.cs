@@ -78,11 +78,12 @@ namespace ObsaTra
 
                 return Task.FromResult(content);
             }
-            catch
+            catch (Exception ex)
             {
 
-                // Errors are swallowed; the caller gets whatever content held at that point
+                // The error is shown; the caller gets whatever content held at that point
                 // instead of an exception.
+                Dispatcher.Invoke(() => Fun.Alert("Oops!", ex.Message, "OK").ShowDialog());
                 return Task.FromResult(content);
             }
         }
@@ -443,8 +444,11 @@ namespace ObsaTra
                     // fix url
                     string newUrl = FixSingleUrl(extractedUrlFixed, depth);
                     // ExtractedUrls is the shared visited list, so a link already queued by any
-                    // task or page is never followed again.
-                    if (ExtractedUrls.Contains(newUrl))
+                    // task or page is never followed again. Pages are fetched on several threads
+                    // at once, so every use of it takes its lock.
+                    bool visited;
+                    lock (ExtractedUrls) visited = ExtractedUrls.Contains(newUrl);
+                    if (visited)
                     {
                         continue;
                     }
@@ -476,7 +480,7 @@ namespace ObsaTra
                 {
                     // Only newly found links are recorded, and urlsQ follows the size of the
                     // visited list.
-                    ExtractedUrls.AddRange(SearchedOutput.CurrentLinks);
+                    lock (ExtractedUrls) ExtractedUrls.AddRange(SearchedOutput.CurrentLinks);
                     urlsQ = ExtractedUrls.Count;
                 }
 
@@ -632,21 +636,21 @@ namespace ObsaTra
                         string qurl = equery.p1.Replace("QUERY-STRING", kywd);
                         if (equery.id.Equals("Google"))
                         {
-                            // Google page 3 gets "&start=30"; page 1 gets no offset.
-                            if (i > 1) { qurl += "&start=" + (i * 10); }
+                            // Google page 3 gets "&start=20"; page 1 gets no offset.
+                            if (i > 1) { qurl += "&start=" + ((i - 1) * 10); }
                         }
                         else if (equery.id.Equals("Bing"))
                         {
-                            // Bing page 1 gets "&first=11&FORM=PERE", page 2
-                            // "&first=21&FORM=PERE2".
-                            if (i == 1) { qurl += $"&first={((i * 10) + 1)}&FORM=PERE"; }
-                            else if (i > 1) { qurl += $"&first={((i * 10) + 1)}&FORM=PERE{i}"; }
+                            // Bing page 1 gets "&first=1&FORM=PERE", page 2
+                            // "&first=11&FORM=PERE2".
+                            if (i == 1) { qurl += $"&first={(((i - 1) * 10) + 1)}&FORM=PERE"; }
+                            else if (i > 1) { qurl += $"&first={(((i - 1) * 10) + 1)}&FORM=PERE{i}"; }
                         }
                         else if (equery.id.Equals("Ask"))
                         {
-                            // Ask page 2 requests "page=3". Engines other than these three get no
+                            // Ask page 2 requests "page=2". Engines other than these three get no
                             // page parameter, so every page repeats the same URL.
-                            if (i > 1) { qurl += "&qo=pagination&qsrc=998&page=" + (i + 1); }
+                            if (i > 1) { qurl += "&qo=pagination&qsrc=998&page=" + i; }
                         }
                         SearchList sch = new SearchList { QueryKeyword = keyword, QueryUrl = qurl, QueryUrlMask = equery.id + " Result Page " + i };
                         SearchCollection.Add(sch);
@@ -743,7 +747,7 @@ namespace ObsaTra
                     ForBase.CurrentUrl = ForBase.QueryUrl;
                     // Result-page URLs are marked visited so the crawl does not fetch them again
                     // when they show up as links.
-                    ExtractedUrls.Add(ForBase.QueryUrl);
+                    lock (ExtractedUrls) ExtractedUrls.Add(ForBase.QueryUrl);
                     ExtractedUrlsKeyword.Add(ForBase.QueryUrl);
                 }
                 await Task.Run((Func<Task>)(async () =>
@@ -785,7 +789,7 @@ namespace ObsaTra
                     SearchListCollection.Add(s);
                     // Start pages are marked visited too, in the form ExtractUrls compares their
                     // links at level 0, so links back to them are not fetched again.
-                    ExtractedUrls.Add(FixSingleUrl(url, 0));
+                    lock (ExtractedUrls) ExtractedUrls.Add(FixSingleUrl(url, 0));
                 }
 
                 await Task.Run((Func<Task>)(async () =>

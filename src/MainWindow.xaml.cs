@@ -103,7 +103,7 @@ namespace ObsaTra
                         using (HttpContent content = response.Content)
                         {
                             string result = await content.ReadAsStringAsync();
-                            json = result;
+                            if (response.IsSuccessStatusCode) json = result;
                         }
                     }
             }
@@ -112,8 +112,8 @@ namespace ObsaTra
                 ErrorLog err_log = new ErrorLog { Err_Brief = ex.Message.ToString(), Err_Detail = ex.ToString(), Err_Func = "On LoadSE at " + DateTime.Now };
                 err_logs.Add(err_log);
             }
-            // A failed request (logged above) or an empty body falls back to the embedded se
-            // resource, so the engine and location lists always get data to parse.
+            // A failed request (logged above), an error status or an empty body falls back to the
+            // embedded se resource, so the engine and location lists always get data to parse.
             if (string.IsNullOrEmpty(json))
             {
                 json = Properties.Resources.se;
@@ -543,6 +543,8 @@ namespace ObsaTra
             string urlrawlist = "";
 
             StartProgress();
+            // The check boxes belong to the UI thread, so the worker below reads these copies.
+            bool autoSave = ChkAutoSave.IsChecked == true, filteredData = ChkFilteredData.IsChecked == true;
             // Nothing awaits either task, so the handler returns at once. Exceptions thrown inside
             // stay on the inner task.
             Task.Factory.StartNew(() =>
@@ -552,8 +554,7 @@ namespace ObsaTra
                     string FELog = "Read File Url::\n";
                     if (!File.Exists(fileUrl))
                     {
-                        Fun.Alert("Oops!", "File Url not Exists", "OK");
-                        EndProgress();
+                        Application.Current.Dispatcher.Invoke(() => { Fun.Alert("Oops!", "File Url not Exists", "OK").ShowDialog(); EndProgress(); });
                         return;
                     }
                     if (File.Exists(fileUrl))
@@ -566,7 +567,7 @@ namespace ObsaTra
                             Code7248.word_reader.TextExtractor doc = new Code7248.word_reader.TextExtractor(fileUrl);
                             urlrawlist = doc.ExtractText();
                         }
-                        else if (ext == ".rtf" || ext == ".txt" || ext == ".xml" || ext == ".ini" || ext == ".csv" || ext == ".sql" || ext == ".html" || ext == ".htm")
+                        else if (ext == ".rtf" || ext == ".txt" || ext == ".xml" || ext == ".ini" || ext == ".log" || ext == ".csv" || ext == ".sql" || ext == ".html" || ext == ".htm")
                         {
                             urlrawlist = File.ReadAllText(fileUrl);
                         }
@@ -584,23 +585,23 @@ namespace ObsaTra
                         // When the file name contains "custom", the addresses are only written to
                         // the auto-save file. URLs are not added, lists are not refreshed and
                         // crawling does not start.
-                        if (ChkAutoSave.IsChecked == true && Path.GetFileName(fileUrl).ToLower().Contains("custom"))
+                        if (autoSave && Path.GetFileName(fileUrl).ToLower().Contains("custom"))
                         {
                             // The file name carries only hour, minute and second, so two saves in
                             // the same second write to the same file.
                             File.WriteAllLines($"{AutoSaveDir}AutoSaveFE_{DateTime.Now.Hour}-{DateTime.Now.Minute}-{DateTime.Now.Second}.txt", emailListz.Select(m => string.Format("{0}", m.Email)).Distinct());
-                            EndProgress();
+                            Application.Current.Dispatcher.Invoke(() => EndProgress());
                             return;
                         }
 
                         UrlList.AddRange(urllistd.Select(m => new UrlDetail { UrlFull = m }));
-                        if (ChkFilteredData.IsChecked == true)
+                        if (filteredData)
                         {
                             // Loops over a copy so that removing from emailListz does not break
                             // the enumeration.
                             foreach (var lds in emailListz.ToList())
                             {
-                                if (AppsVariables.Block_Emails.Any(x => lds.Email.Contains(x)) || Regex.IsMatch(lds.Email, @"((((.*)[-.\w])+[\w])|((.*)[\w]))@(((([-\w])+[.])+[\w][-\w][\w])|([-\w])+)"))
+                                if (AppsVariables.Block_Emails.Any(x => lds.Email.Contains(x)) || !Regex.IsMatch(lds.Email, @"((((.*)[-.\w])+[\w])|((.*)[\w]))@(((([-\w])+[.])+[\w][-\w][\w])|([-\w])+)"))
                                     emailListz.Remove(lds);
                             }
                         }
@@ -610,11 +611,11 @@ namespace ObsaTra
                         if (auto_start) { StartCrawling(); }
                         else
                         {
-                            EndProgress();
+                            Application.Current.Dispatcher.Invoke(() => EndProgress());
                         }
                         RefreshLists();
 
-                        if (ChkAutoSave.IsChecked == true)
+                        if (autoSave)
                         {
                             File.WriteAllLines($"{AutoSaveDir}AutoSaveFE_{DateTime.Now.Hour}-{DateTime.Now.Minute}-{DateTime.Now.Second}.txt", emailListz.Select(m => string.Format("{0}", m.Email)).Distinct());
                         }
@@ -626,7 +627,7 @@ namespace ObsaTra
                         StartCrawling();
 
                         // URLs are auto-saved only when ErrorState is 0.
-                        if (ChkAutoSave.IsChecked == true && AppsVariables.ErrorState ==0)
+                        if (autoSave && AppsVariables.ErrorState ==0)
                         {
                             File.WriteAllLines($"{AutoSaveDir}AutoSave_{DateTime.Now.Hour}-{DateTime.Now.Minute}-{DateTime.Now.Second}.txt", urllistd.Select(m => string.Format("{0}", m)).Distinct());
                         }
