@@ -586,7 +586,7 @@ namespace ObsaTra
             lblEmailListCount.Text = EmailList.Count().ToString();
         }
 
-        private void Test_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        private void ResetProcessing_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             // The counter trips on the fourth double-click from zero. It then resets to 1, so each
             // third double-click after that trips it again. Any window titled "Processing..." is

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Diagnostics;
-using System.Windows.Markup;
 using System.Windows.Controls;
 using System.Threading.Tasks;
 using System.Text.RegularExpressions;
@@ -26,7 +25,7 @@ using MoreLinq;
 
 namespace ObsaTra
 {
-    public partial class MainWindow : Window, IComponentConnector, IStyleConnector
+    public partial class MainWindow : Window
     {
         private ICollectionView UrlView, EmailView, LocationView;
         private const string RegExPatternUrl = @"(https?://|www\.)([\w-]+\.)+[\w-]+([\w\-\.\/\?\%\&\=\+\;\#\,\!\?]*)";
@@ -71,14 +70,14 @@ namespace ObsaTra
             AppLogin(true);
             txtMaxUrl.CommandBindings.Add(
                             new CommandBinding(ApplicationCommands.Paste,
-                                        new ExecutedRoutedEventHandler(Foo)));
+                                        new ExecutedRoutedEventHandler(BlockPaste_Executed)));
         }
 
         /// <summary>
         /// Marks paste as handled on txtMaxUrl (bound in Window_Loaded), so clipboard text never
         /// reaches that box.
         /// </summary>
-        private void Foo(object sender, ExecutedRoutedEventArgs e)
+        private void BlockPaste_Executed(object sender, ExecutedRoutedEventArgs e)
         {
             e.Handled = true;
         }
