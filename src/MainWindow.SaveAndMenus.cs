@@ -36,7 +36,7 @@ namespace ObsaTra
                 if (!Settings.Default.Registered) { return false; }
                 var cd = new LINQtoCSV.CsvFileDescription();
                 var csv = new LINQtoCSV.CsvContext();
-                // SaveAllColumns is true while ChkSaveOnlyItems is checked. In that case six
+                // SaveAllColumns is true while ChkSaveAllColumns is checked. In that case six
                 // columns are written; otherwise only the lead and its type.
                 if (!SaveAllColumns)
                 {
@@ -487,12 +487,12 @@ namespace ObsaTra
             mnuClearUndo.IsEnabled = false;
         }      
 
-        private void ChkSaveOnlyItems_Checked(object sender, RoutedEventArgs e)
+        private void ChkSaveAllColumns_Checked(object sender, RoutedEventArgs e)
         {
             SaveAllColumns = true;
         }
 
-        private void ChkSaveOnlyItems_Unchecked(object sender, RoutedEventArgs e)
+        private void ChkSaveAllColumns_Unchecked(object sender, RoutedEventArgs e)
         {
             SaveAllColumns = false;
         }

@@ -426,8 +426,8 @@ namespace ObsaTra
             Settings.Default.ListDupes = ChkListDuplicate.IsChecked.Value;
             Settings.Default.AutoStart = ChkAutoStart.IsChecked.Value;
             Settings.Default.AutoSave = ChkAutoSave.IsChecked.Value;
-            // SaveAllColumns is stored from the ChkSaveOnlyItems box.
-            Settings.Default.SaveAllColumns = ChkSaveOnlyItems.IsChecked.Value;
+            // SaveAllColumns is stored from the ChkSaveAllColumns box.
+            Settings.Default.SaveAllColumns = ChkSaveAllColumns.IsChecked.Value;
             Settings.Default.FilterData = ChkFilteredData.IsChecked.Value;
             Settings.Default.AutoSaveFolder = TxtSaveFile.Text;
             Settings.Default.InitialFolder = TxtInitialDir.Text;
@@ -493,7 +493,7 @@ namespace ObsaTra
             txtScanPage.Value = Convert.ToDouble(Settings.Default.ScanPage);
             ChkListDuplicate.IsChecked = Settings.Default.ListDupes;
             ChkAutoStart.IsChecked = Settings.Default.AutoStart;
-            ChkSaveOnlyItems.IsChecked = Settings.Default.SaveAllColumns;
+            ChkSaveAllColumns.IsChecked = Settings.Default.SaveAllColumns;
             ChkFilteredData.IsChecked = Settings.Default.FilterData;
 
             // When no auto-save path is stored, a per-app CSV name is built under AutoSaveDir.

@@ -107,7 +107,7 @@ namespace ObsaTra
             Process.Start(Settings.Default.SupportUrl);
         }
 
-        private void btnOrder_Click(object sender, RoutedEventArgs e)
+        private void btnUpdates_Click(object sender, RoutedEventArgs e)
         {
             AppUpdate();
         }
@@ -116,7 +116,7 @@ namespace ObsaTra
 
         #region Handlers
 
-        private void LnkAttachment_Click(object sender, RoutedEventArgs e)
+        private void LnkEditTask_Click(object sender, RoutedEventArgs e)
         {
             var Link = sender as Hyperlink;
             if (Link.Tag == null) return;
@@ -286,7 +286,7 @@ namespace ObsaTra
         private void btnCloseSetting_Click(object sender, RoutedEventArgs e)
         {
             // Closing settings returns the ribbon to its first tab.
-            RibbonWinWFEE.SelectedIndex = 0;
+            RibbonMain.SelectedIndex = 0;
         }
 
         private void Hyperlink_RequestNavigate(object sender, System.Windows.Navigation.RequestNavigateEventArgs e)

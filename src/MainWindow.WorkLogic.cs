@@ -615,7 +615,7 @@ namespace ObsaTra
             // These casts throw if a checkbox is left in the indeterminate state.
             ScanOnlyUrls = (bool)ChkScanOnlyUrls.IsChecked;
             ExtractOnlySameDomain = (bool)ChkScanDomain.IsChecked;
-            SaveAllColumns = (bool)ChkSaveOnlyItems.IsChecked;
+            SaveAllColumns = (bool)ChkSaveAllColumns.IsChecked;
         }
 
         private List<SearchList> GenerateInitialUrls(string[] keywords, ExtractionTask et)

@@ -119,22 +119,22 @@ namespace ObsaTra
             }
                 se = JsonConvert.DeserializeObject<Root>(json);
 
-                var SeViewListz = new List<SeViewList>();
+                var seViews = new List<SeViewList>();
                 foreach (var item in se.SearchEngines.SE)
                 {
-                    SeViewListz.Add(new SeViewList() { Name = item.id, IsChecked = true });
+                    seViews.Add(new SeViewList() { Name = item.id, IsChecked = true });
                 }
-                lstSeView = SeViewListz;
+                lstSeView = seViews;
                 lstSeList.ItemsSource = lstSeView;
                 // "Current Location" is always first and the only location checked by default.
                 // Every location from the data starts unchecked.
-                var LocationViewListz = new List<LocationViewList>(){
+                var locationViews = new List<LocationViewList>(){
                 new LocationViewList(){ Code = "www", Name = "Current Location", IsChecked = true }};
                 foreach (var item in se.SearchEngines.SL)
                 {
-                    LocationViewListz.Add(new LocationViewList() { Code = item.Code, Name = item.Name, IsChecked = false });
+                    locationViews.Add(new LocationViewList() { Code = item.Code, Name = item.Name, IsChecked = false });
                 }
-                lstLocationView = LocationViewListz;
+                lstLocationView = locationViews;
                 cmbLocations.ItemsSource = lstLocationView;
         }
         
@@ -475,12 +475,12 @@ namespace ObsaTra
         {
             if (IsProcessing == true) { return; }
             // Toggles between tabs 0 and 1. Any other selected tab jumps to 0.
-            if (RibbonWinWFEE.SelectedIndex == 0)
+            if (RibbonMain.SelectedIndex == 0)
             {
-                RibbonWinWFEE.SelectedIndex = 1;
+                RibbonMain.SelectedIndex = 1;
                 return;
             }
-            RibbonWinWFEE.SelectedIndex = 0;
+            RibbonMain.SelectedIndex = 0;
         }
         private void Filters_Executed(object sender, ExecutedRoutedEventArgs e)
         {
@@ -578,8 +578,8 @@ namespace ObsaTra
                     {
                         // Every lead gets the same RawUrl: the first URL found anywhere in the
                         // text, not the one near the address.
-                        var emailListz = Regex.Matches(urlrawlist, RegExPatternEmail, RegexOptions.IgnoreCase).Cast<Match>().Select(m => new LeadDetail() { Email = m.Value, DateOn = DateTime.Now.ToString("dd/MM/yyyy"), RawUrl = this.RegExUrl.Match(urlrawlist).Value }).ToList();
-                        var urllistd = Regex.Matches(urlrawlist, RegExPatternUrl, RegexOptions.IgnoreCase).Cast<Match>().Select(m => m.Value).Where(m => Regex.IsMatch(m, @"(https?://)", RegexOptions.IgnoreCase)).Distinct().Select(m => m.TrimEnd('/')).Select(m => m.TrimEnd('\\')).ToList().DistinctBy(m => m.WebsiteName()).ToList();
+                        var emailLeads = Regex.Matches(urlrawlist, RegExPatternEmail, RegexOptions.IgnoreCase).Cast<Match>().Select(m => new LeadDetail() { Email = m.Value, DateOn = DateTime.Now.ToString("dd/MM/yyyy"), RawUrl = this.RegExUrl.Match(urlrawlist).Value }).ToList();
+                        var urls = Regex.Matches(urlrawlist, RegExPatternUrl, RegexOptions.IgnoreCase).Cast<Match>().Select(m => m.Value).Where(m => Regex.IsMatch(m, @"(https?://)", RegexOptions.IgnoreCase)).Distinct().Select(m => m.TrimEnd('/')).Select(m => m.TrimEnd('\\')).ToList().DistinctBy(m => m.WebsiteName()).ToList();
 
                         // When the file name contains "custom", the addresses are only written to
                         // the auto-save file. URLs are not added, lists are not refreshed and
@@ -588,25 +588,25 @@ namespace ObsaTra
                         {
                             // The file name carries only hour, minute and second, so two saves in
                             // the same second write to the same file.
-                            File.WriteAllLines($"{AutoSaveDir}AutoSaveFE_{DateTime.Now.Hour}-{DateTime.Now.Minute}-{DateTime.Now.Second}.txt", emailListz.Select(m => string.Format("{0}", m.Email)).Distinct());
+                            File.WriteAllLines($"{AutoSaveDir}AutoSaveFE_{DateTime.Now.Hour}-{DateTime.Now.Minute}-{DateTime.Now.Second}.txt", emailLeads.Select(m => m.Email).Distinct());
                             Application.Current.Dispatcher.Invoke(() => EndProgress());
                             return;
                         }
 
-                        UrlList.AddRange(urllistd.Select(m => new UrlDetail { UrlFull = m }));
+                        UrlList.AddRange(urls.Select(m => new UrlDetail { UrlFull = m }));
                         if (filteredData)
                         {
-                            // Loops over a copy so that removing from emailListz does not break
+                            // Loops over a copy so that removing from emailLeads does not break
                             // the enumeration.
-                            foreach (var lds in emailListz.ToList())
+                            foreach (var lds in emailLeads.ToList())
                             {
                                 if (AppsVariables.Block_Emails.Any(x => lds.Email.Contains(x)) || !Regex.IsMatch(lds.Email, @"((((.*)[-.\w])+[\w])|((.*)[\w]))@(((([-\w])+[.])+[\w][-\w][\w])|([-\w])+)"))
-                                    emailListz.Remove(lds);
+                                    emailLeads.Remove(lds);
                             }
                         }
                         // EmailUniqueList is rebuilt from the whole EmailList, keeping the first
                         // entry for each address.
-                        EmailList.AddRange(emailListz); EmailUniqueList = EmailList.DistinctBy(m => m.Email).ToList();
+                        EmailList.AddRange(emailLeads); EmailUniqueList = EmailList.DistinctBy(m => m.Email).ToList();
                         if (auto_start) { StartCrawling(); }
                         else
                         {
@@ -616,19 +616,19 @@ namespace ObsaTra
 
                         if (autoSave)
                         {
-                            File.WriteAllLines($"{AutoSaveDir}AutoSaveFE_{DateTime.Now.Hour}-{DateTime.Now.Minute}-{DateTime.Now.Second}.txt", emailListz.Select(m => string.Format("{0}", m.Email)).Distinct());
+                            File.WriteAllLines($"{AutoSaveDir}AutoSaveFE_{DateTime.Now.Hour}-{DateTime.Now.Minute}-{DateTime.Now.Second}.txt", emailLeads.Select(m => m.Email).Distinct());
                         }
                     }
                     else if (!ScanOnlyUrls)
                     {
-                        var urllistd = this.RegExUrl.Matches(urlrawlist).Cast<Match>().Select(m => string.Format("{0}", m.Value)).Where(m => Regex.IsMatch(m, @"(https?://)", RegexOptions.IgnoreCase)).Distinct().Select(m => m.TrimEnd('/')).Select(m => m.TrimEnd('\\')).ToList().DistinctBy(m => m.WebsiteName()).ToList();
-                        UrlList.AddRange(urllistd.Select(m => new UrlDetail { UrlFull = m }));
+                        var urls = this.RegExUrl.Matches(urlrawlist).Cast<Match>().Select(m => m.Value).Where(m => Regex.IsMatch(m, @"(https?://)", RegexOptions.IgnoreCase)).Distinct().Select(m => m.TrimEnd('/')).Select(m => m.TrimEnd('\\')).ToList().DistinctBy(m => m.WebsiteName()).ToList();
+                        UrlList.AddRange(urls.Select(m => new UrlDetail { UrlFull = m }));
                         StartCrawling();
 
                         // URLs are auto-saved only when ErrorState is 0.
                         if (autoSave && AppsVariables.ErrorState ==0)
                         {
-                            File.WriteAllLines($"{AutoSaveDir}AutoSave_{DateTime.Now.Hour}-{DateTime.Now.Minute}-{DateTime.Now.Second}.txt", urllistd.Select(m => string.Format("{0}", m)).Distinct());
+                            File.WriteAllLines($"{AutoSaveDir}AutoSave_{DateTime.Now.Hour}-{DateTime.Now.Minute}-{DateTime.Now.Second}.txt", urls.Distinct());
                         }
                     }
 
