@@ -80,7 +80,7 @@ namespace ObsaTra
                                     // holds at most 101 errors.
                                     ErrorLog ErrMsg = new()
                                     {
-                                        Err_Brief = ex.Message.ToString(),
+                                        Err_Brief = ex.Message,
                                         Err_Detail = ex.ToString(),
                                         Err_Func = "On StartBtn - Keyword at" + DateTime.Now.ToString(),
                                     };
@@ -103,7 +103,7 @@ namespace ObsaTra
                 {
                     ErrorLog ErrMsg = new()
                     {
-                        Err_Brief = ex.Message.ToString(),
+                        Err_Brief = ex.Message,
                         Err_Detail = ex.ToString(),
                         Err_Func = "On StartBtn - Keyword at" + DateTime.Now.ToString(),
                     };
@@ -179,7 +179,7 @@ namespace ObsaTra
                 {
                     ErrorLog ErrMsg = new()
                     {
-                        Err_Brief = ex.Message.ToString(),
+                        Err_Brief = ex.Message,
                         Err_Detail = ex.ToString(),
                         Err_Func = "On StartBtn - Url at" + DateTime.Now.ToString(),
                     };
@@ -255,7 +255,7 @@ namespace ObsaTra
                 {
                     ErrorLog ErrMsg = new()
                     {
-                        Err_Brief = ex.Message.ToString(),
+                        Err_Brief = ex.Message,
                         Err_Detail = ex.ToString(),
                         Err_Func = "On UpdateListNext - URLS at " + DateTime.Now,
                     };
@@ -309,7 +309,7 @@ namespace ObsaTra
                     {
                         ErrorLog ErrMsg = new()
                         {
-                            Err_Brief = ex.Message.ToString(),
+                            Err_Brief = ex.Message,
                             Err_Detail = ex.ToString(),
                             Err_Func = "On UpdateListNext - EMAILS at " + DateTime.Now,
                         };
@@ -426,7 +426,7 @@ namespace ObsaTra
             {
                 ErrorLog ErrMsg = new()
                 {
-                    Err_Brief = ex.Message.ToString(),
+                    Err_Brief = ex.Message,
                     Err_Detail = ex.ToString(),
                     Err_Func = "On FetchThroughKeywordsQueryUrls at " + DateTime.Now,
                 };

@@ -98,7 +98,7 @@ namespace ObsaTra
                 // Any exception ends the loop for all remaining links and is logged, not rethrown.
                 ErrorLog err_log = new ErrorLog
                 {
-                    Err_Brief = ex.Message.ToString(),
+                    Err_Brief = ex.Message,
                     Err_Detail = ex.ToString(),
                     Err_Func = "On FetchThroughKeywordsAllUrlsLevel at " + DateTime.Now
                 };

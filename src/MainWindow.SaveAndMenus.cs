@@ -185,7 +185,7 @@ namespace ObsaTra
         {
             OpenEmailFilterDialog(true);
         }
-        void OpenEmailFilterDialog(bool special)
+        void OpenEmailFilterDialog(bool emailFilter)
         {
             // This clears any earlier Stop request, which the filter loops check, so an old
             // request cannot cut the new filter short.
@@ -198,7 +198,7 @@ namespace ObsaTra
             
             Window dialog = null;
 
-            if (special)
+            if (emailFilter)
                 dialog = new Dialogs.EmailFilterDialog
                 {
                     Owner = Application.Current.MainWindow,
@@ -499,7 +499,7 @@ namespace ObsaTra
 
         private void BtnShowLog_Click(object sender, RoutedEventArgs e)
         {
-            if (lblShowLog.Text.ToString().Contains("Hide"))
+            if (lblShowLog.Text.Contains("Hide"))
             {
                 // Column 2 of mainGrid holds the log pane. A width of 0 hides it, and the label
                 // text decides which way the toggle goes.

@@ -239,7 +239,7 @@ namespace ObsaTra
         private async Task<List<MainContentList>> ExtractAndListEmails(string content, ExtractionTask et, PauseOrCancelToken ct, string url, string query)
         {
             List<MainContentList> response = new List<MainContentList>();
-            await Task.Run((Action)(() =>
+            await Task.Run(() =>
             {
                 try
                 {
@@ -357,10 +357,10 @@ namespace ObsaTra
                 {
                     // Only a regex timeout is caught; matches found before it are still returned.
                     // Any other exception reaches the awaiting caller.
-                    ErrorLog senderr = new ErrorLog() { Err_Brief = e.Message.ToString(), Err_Detail = e.ToString(), Err_Func = "On ExtractAndListEmails at " + DateTime.Now };
-                    err_logs.Add(senderr);
+                    ErrorLog errLog = new ErrorLog() { Err_Brief = e.Message, Err_Detail = e.ToString(), Err_Func = "On ExtractAndListEmails at " + DateTime.Now };
+                    err_logs.Add(errLog);
                 }
-            }));
+            });
             return response;
         }
 
@@ -412,8 +412,8 @@ namespace ObsaTra
                 // Logging stops once more than 100 errors are held; the failed fetch still returns
                 // an empty string.
                 if (err_logs.Count > 100) { return result; }
-                ErrorLog sender = new ErrorLog() { Err_Brief = e.Message.ToString(), Err_Detail = url, Err_Func = "On ExtractContent at " + DateTime.Now };
-                err_logs.Add(sender);
+                ErrorLog errLog = new ErrorLog() { Err_Brief = e.Message, Err_Detail = url, Err_Func = "On ExtractContent at " + DateTime.Now };
+                err_logs.Add(errLog);
             }
 
 
@@ -492,8 +492,8 @@ namespace ObsaTra
             catch (Exception e)
             {
                 if (err_logs.Count > 100) { return SearchedOutput; }
-                ErrorLog sender = new ErrorLog() { Err_Brief = e.Message.ToString(), Err_Detail = e.StackTrace.ToString(), Err_Func = "On ExtractUrls at" + DateTime.Now.ToString() };
-                err_logs.Add(sender);
+                ErrorLog errLog = new ErrorLog() { Err_Brief = e.Message, Err_Detail = e.StackTrace.ToString(), Err_Func = "On ExtractUrls at" + DateTime.Now.ToString() };
+                err_logs.Add(errLog);
             }
 
             return SearchedOutput;
@@ -602,9 +602,9 @@ namespace ObsaTra
         private void InitiateStart()
         {
 
-            _imgSource = "/Assets/default/mail.png";
+            _imgSource = icon_email;
 
-            RegExUrl = new Regex(RegExPatternUrl, RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant, TimeSpan.FromMilliseconds(15000));
+            RegExUrl = new Regex(RegExPatternUrl, RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant, TimeSpan.FromSeconds(TimeOutSpan));
             RegExUrlWeb = new Regex(hrefPattern, RegexOptions.IgnoreCase, TimeSpan.FromSeconds(TimeOutSpan));
             UrlList.Clear();
             SearchListCollection.Clear();
@@ -695,7 +695,7 @@ namespace ObsaTra
             cts = new PauseOrCancelTokenSource();
             // The extraction runs off the UI thread; cancellation ends it quietly and the progress
             // UI is closed afterwards.
-            await Task.Run((Func<Task>)(async () =>
+            await Task.Run(async () =>
             {
                 try
                 {
@@ -705,7 +705,7 @@ namespace ObsaTra
                 {
                     oce.ToString();
                 }
-            }));
+            });
             EndProgress();
             IsProcessing = false;
             btnFilterMenu.IsEnabled = true;
@@ -750,7 +750,7 @@ namespace ObsaTra
                     lock (ExtractedUrls) ExtractedUrls.Add(ForBase.QueryUrl);
                     ExtractedUrlsKeyword.Add(ForBase.QueryUrl);
                 }
-                await Task.Run((Func<Task>)(async () =>
+                await Task.Run(async () =>
                 {
                     try
                     {
@@ -760,7 +760,7 @@ namespace ObsaTra
                     {
                         oce.ToString();
                     }
-                }));
+                });
             }
             else
             {
@@ -792,7 +792,7 @@ namespace ObsaTra
                     lock (ExtractedUrls) ExtractedUrls.Add(FixSingleUrl(url, 0));
                 }
 
-                await Task.Run((Func<Task>)(async () =>
+                await Task.Run(async () =>
                 {
 
                     try
@@ -803,7 +803,7 @@ namespace ObsaTra
                     {
                         oce.ToString();
                     }
-                }));
+                });
             }
         }
     }

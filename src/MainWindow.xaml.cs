@@ -108,7 +108,7 @@ namespace ObsaTra
             }
             catch (Exception ex)
             {
-                ErrorLog err_log = new ErrorLog { Err_Brief = ex.Message.ToString(), Err_Detail = ex.ToString(), Err_Func = "On LoadSE at " + DateTime.Now };
+                ErrorLog err_log = new ErrorLog { Err_Brief = ex.Message, Err_Detail = ex.ToString(), Err_Func = "On LoadSE at " + DateTime.Now };
                 err_logs.Add(err_log);
             }
             // A failed request (logged above), an error status or an empty body falls back to the
@@ -499,10 +499,10 @@ namespace ObsaTra
         /// set. Otherwise the inline bar is used. OpenProgButton swaps the dialog's bar for its
         /// button.
         /// </summary>
-        private void UpdateProgress(string fileName, string title, bool OpenProgButton = false)
+        private void UpdateProgress(string message, string title, bool OpenProgButton = false)
         {
             proDialog.Title = title;
-            proDialog.lblProStatus.Text = fileName;
+            proDialog.lblProStatus.Text = message;
             proDialog.pbStatus.Visibility=Visibility.Visible;
             if (TaskCancellingOrPausing || OpenProDialog)
             {

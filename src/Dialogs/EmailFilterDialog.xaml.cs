@@ -34,10 +34,10 @@ namespace ObsaTra.Dialogs
             EmailList = MainWindow.EmailList;
             // WindowStyle is None, so there is no title bar. A left press anywhere on the window
             // drags it.
-            this.MouseLeftButtonDown += new MouseButtonEventHandler(LoginWindow_MouseLeftButtonDown);
+            this.MouseLeftButtonDown += new MouseButtonEventHandler(Window_MouseLeftButtonDown);
         }
 
-        private void LoginWindow_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             DragMove();
         }
@@ -600,8 +600,8 @@ namespace ObsaTra.Dialogs
                 item.Checked = fire;
             }
             FireCheckedUser();
-            lstView = CollectionViewSource.GetDefaultView(UserFilter);
-            lstView.Refresh();
+            lstViewUser = CollectionViewSource.GetDefaultView(UserFilter);
+            lstViewUser.Refresh();
         }
 
         private void ExitBtnUser_Click(object sender, RoutedEventArgs e)

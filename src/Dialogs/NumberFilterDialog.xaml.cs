@@ -27,9 +27,9 @@ namespace ObsaTra.Dialogs
             // A left-button press anywhere on the window starts a drag. Controls that handle the
             // press themselves, such as buttons and text boxes, keep it from reaching this
             // handler.
-            this.MouseLeftButtonDown += new MouseButtonEventHandler(LoginWindow_MouseLeftButtonDown);
+            this.MouseLeftButtonDown += new MouseButtonEventHandler(Window_MouseLeftButtonDown);
         }
-        private void LoginWindow_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             // DragMove needs the left button to be down, which holds inside a MouseLeftButtonDown
             // handler.
