@@ -464,8 +464,7 @@ namespace ObsaTra
             // Dispatcher.Invoke.
             Task.Factory.StartNew(async () =>
             {
-                var rawContents1 = await ReadFileContentForUrls(fileUrl);
-                urlrawlist = rawContents1;
+                urlrawlist = await ReadFileContentForUrls(fileUrl);
                 this.Dispatcher.Invoke(() =>
                 {
                     lstUrls.Text = urlrawlist;
@@ -511,8 +510,7 @@ namespace ObsaTra
                     // Joining with a space keeps lines apart: the URL pattern has no whitespace in
                     // its character classes, so one match never spans two lines.
                     rawContents = string.Join(" ", MainWindow.EmailsFetched);
-                    var tempPro = regex.Matches(rawContents).Cast<Match>().Select(m => m.Value);
-                    MainWindow.EmailsHolder.AddRange(tempPro);
+                    MainWindow.EmailsHolder.AddRange(regex.Matches(rawContents).Cast<Match>().Select(m => m.Value));
                 }
 
                 // The first list drops entries by suffix and the second drops entries containing

@@ -610,12 +610,6 @@ namespace ObsaTra
         {
             if (IsProcessing) return;
             if (EmailList.Count == 0) return;
-            // Attempt to cast the original source to a header.
-            GridViewColumnHeader attemptedHeader = e.OriginalSource as GridViewColumnHeader;
-            // Exit method if the header is not found.
-            if (attemptedHeader == null)
-                return;
-
             GridViewColumnHeader head = e.OriginalSource as GridViewColumnHeader;
             if (head == null)
                 return;

@@ -166,13 +166,13 @@ namespace ObsaTra
             if (IsProcessing) return;
 
             if (EmailAccounts.Count == 0 || lstAccounts.SelectedItems.Count == 0) return;
-            var Task = lstAccounts.SelectedItems[0] as ExtractionTask;
+            var selectedTask = lstAccounts.SelectedItems[0] as ExtractionTask;
 
-            if (Task == null) return;
+            if (selectedTask == null) return;
 
             if (Models.Fun.Alert("Confirm!", "Do you want to delete selected tasks?", "YES", "user-del.png").ShowDialog() == true)
             {
-                if (Task == null) return;
+                if (selectedTask == null) return;
 
                 foreach (var selected in lstAccounts.SelectedItems.OfType<ExtractionTask>().ToList()) EmailAccounts.Remove(selected);
 
@@ -207,9 +207,9 @@ namespace ObsaTra
             {
                 if (EmailAccounts.Count == 0 || lstAccounts.SelectedItems.Count == 0) return;
 
-                var Task = lstAccounts.SelectedItems[0] as ExtractionTask;
-                if (Task == null) return;
-                CurrentTask = Task;
+                var selectedTask = lstAccounts.SelectedItems[0] as ExtractionTask;
+                if (selectedTask == null) return;
+                CurrentTask = selectedTask;
             }
 
             if (CurrentTask == null) return;
@@ -217,11 +217,11 @@ namespace ObsaTra
             EditAccount = true;
 
             // dynamic lets one ShowDialog call serve either dialog type, bound at run time.
-            dynamic AddKeys = null;
+            dynamic editDialog = null;
             // A task with ExtractKeyword false is edited in the URL dialog.
             if (!CurrentTask.ExtractKeyword)
             {
-                AddKeys = new AddUrls()
+                editDialog = new AddUrls()
                 {
                     WindowStartupLocation = WindowStartupLocation.CenterOwner,
                     Owner = Application.Current.MainWindow,
@@ -231,7 +231,7 @@ namespace ObsaTra
             }
             else
             {
-                AddKeys = new AddKeywords()
+                editDialog = new AddKeywords()
                 {
                     WindowStartupLocation = WindowStartupLocation.CenterOwner,
                     Owner = Application.Current.MainWindow,
@@ -240,8 +240,8 @@ namespace ObsaTra
                 };
             }
 
-            if (AddKeys == null) return;
-            bool? Result = AddKeys.ShowDialog();
+            if (editDialog == null) return;
+            bool? Result = editDialog.ShowDialog();
             Activate();
 
             if (Result == true && EmailAccounts.Count > 0)

@@ -400,8 +400,7 @@ namespace ObsaTra
                     {
                         using (HttpContent content = response.Content)
                         {
-                            string mycontent = await content.ReadAsStringAsync();
-                            result = mycontent;
+                            result = await content.ReadAsStringAsync();
                         }
                     }
                 }
